@@ -23,7 +23,7 @@ private UI_GUI UI;
 	K_k = Astro_m.K_k.transform.position;
 	K_g = Astro_m.K_g.transform.position;
 	
-	GetComponent<Dotween_position>().Kill();
+	GetComponent<UI_Dotween_position>().Kill();
 	// Reparented under Level, so it leaves its previous parent's movement.
 	transform.parent = Level.transform;
 	Blysk.SetActive(true);
