@@ -41,14 +41,14 @@ public class World_score : MonoBehaviour {
 		if (colorCheck2 == true) {
 			for(int i=0;i < LockLevel.levels;i++){				
 				levelIndex = i+1;			
-				gwiazdki_world2 += PlayerPrefs.GetInt("Stars"+1.ToString()+"_"+levelIndex.ToString());
+				gwiazdki_world2 += PlayerPrefs.GetInt("Stars"+2.ToString()+"_"+levelIndex.ToString());
 				gwiazdki_string.text= gwiazdki_world2.ToString()+"/"+Max_gwiazek.ToString();
 			}
 			}
 		if (colorCheck3 == true) {
 			for(int i=0;i < LockLevel.levels;i++){				
 				levelIndex = i+1;			
-				gwiazdki_world3 += PlayerPrefs.GetInt("Stars"+1.ToString()+"_"+levelIndex.ToString());
+				gwiazdki_world3 += PlayerPrefs.GetInt("Stars"+3.ToString()+"_"+levelIndex.ToString());
 				gwiazdki_string.text= gwiazdki_world3.ToString()+"/"+Max_gwiazek.ToString();
 			}
 		
@@ -56,7 +56,7 @@ public class World_score : MonoBehaviour {
 		if (colorCheck4 == true) {
 			for(int i=0;i < LockLevel.levels;i++){				
 				levelIndex = i+1;			
-				gwiazdki_world4 += PlayerPrefs.GetInt("Stars"+1.ToString()+"_"+levelIndex.ToString());
+				gwiazdki_world4 += PlayerPrefs.GetInt("Stars"+4.ToString()+"_"+levelIndex.ToString());
 				gwiazdki_string.text= gwiazdki_world4.ToString()+"/"+Max_gwiazek.ToString();
 			}
 		}
