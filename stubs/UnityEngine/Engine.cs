@@ -56,10 +56,10 @@ namespace UnityEngine
 			if (pendingLoad != null) { string n = pendingLoad; pendingLoad = null; Application.Load(n); }
 		}
 
-		// Frames until that much unscaled time has passed, or until Application.Quit is called.
+		// Frames until that much unscaled time has passed, or until Application.Quit is called
+		// (after a quit no frame runs until a scene is loaded).
 		public static void Run(float seconds)
 		{
-			quit = false;
 			for (int i = 0, n = (int)Math.Round(seconds * 60); i < n && !quit; i++) Frame();
 		}
 
@@ -290,7 +290,6 @@ namespace UnityEngine
 		static readonly List<string> levels = new List<string>();
 		public static string loadedLevelName { get; private set; } = "";
 		public static int loadedLevel => levels.IndexOf(loadedLevelName);
-		public static event Action quitting;
 
 		public static void LoadLevel(string name)
 		{
@@ -302,12 +301,13 @@ namespace UnityEngine
 		internal static void Load(string name)
 		{
 			Engine.Clear();
+			Engine.quit = false;
 			if (!levels.Contains(name)) levels.Add(name);
 			loadedLevelName = name;
 			if (Engine.scenes.TryGetValue(name, out Action build)) build();
 		}
 
-		public static void Quit() { Engine.quit = true; quitting?.Invoke(); }
+		public static void Quit() => Engine.quit = true;
 	}
 
 	public static class Screen
