@@ -9,6 +9,9 @@ using static Scena;
 
 public static class Gra
 {
+	// The game has run a while before a test's scene, as after the menus.
+	static Gra() => Engine.Run(2.1f);
+
 	// Loads the scene from a clean state (saved prefs, time scale, keys, tilt, logo flag).
 	public static void Wczytaj(string name, Action build)
 	{
