@@ -79,13 +79,13 @@ public class Zielony : MonoBehaviour {
 			Kierunek = !Kierunek;	
 			Enemy.SetBool("Walk", false);
 			Enemy.SetBool("Idle",true);
-			if(Kierunek)
+			if(!Kierunek)
 			{			 
 				kierunek = new Vector3(-1,0,0); 
 				Flip.flip = true;
 				
 			}
-			else if(!Kierunek){
+			else if(Kierunek){
 				
 				kierunek = new Vector3(1,0,0);
 				Flip.flip = false;
