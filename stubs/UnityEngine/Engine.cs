@@ -178,6 +178,7 @@ namespace UnityEngine
 			objects.Clear();
 			coroutines.Clear();
 			destroys.Clear();
+			fixedAccum = Time.fixedDeltaTime;	// a new scene's first frame runs a fixed step
 			DG.Tweening.DOTween.KillAll();
 			Physics2D.contacts.Clear();
 			Physics.contacts.Clear();
@@ -193,7 +194,7 @@ namespace UnityEngine
 			GameObject copy = null;
 			foreach (GameObject g in Tree(root).ToList())
 			{
-				GameObject n = new GameObject(g.name) { tag = g.tag, layer = g.layer };
+				GameObject n = new GameObject(g == root ? g.name + "(Clone)" : g.name) { tag = g.tag, layer = g.layer };
 				n.SetActive(g.activeSelf || g == root);
 				copy ??= n;
 				map[g] = n;
