@@ -41,6 +41,13 @@ public static class Gra
 	public static PlayerHealth Zdrowie => Astro.GetComponent<PlayerHealth>();
 	public static bool Gra_(AudioSource s, string clip) => s.played.Exists(c => c.name == clip);
 
+	// Frames until the condition holds, for at most s seconds.
+	public static bool Az(Func<bool> warunek, float s)
+	{
+		for (int i = 0; i < s * 60 && !warunek(); i++) Engine.Frame();
+		return warunek();
+	}
+
 	// A panel's tweens, off until played; the one of T closes the panel when it finishes.
 	public static GameObject Panel<T>(string name, Transform parent, Action onFinished) where T : UITweener
 	{
