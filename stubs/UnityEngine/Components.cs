@@ -49,11 +49,10 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		readonly Dictionary<int, float> weights = new Dictionary<int, float>();
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-		public void SetLayerWeight(int layer, float weight) => weights[layer] = weight;
-		public float GetLayerWeight(int layer) => weights.TryGetValue(layer, out float w) ? w : 0;
+		// Layer weights only blend animations, and nothing is animated here.
+		public void SetLayerWeight(int layer, float weight) { }
 	}
 
 	// Alive while active and younger than its duration since it was activated.

@@ -247,7 +247,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		static double _time, _unscaled;
+		static double _time;
 		static float _delta;
 		internal static bool inFixed;
 		public static float timeScale = 1;
@@ -256,13 +256,11 @@ namespace UnityEngine
 		public static float deltaTime => inFixed ? fixedDeltaTime : _delta;
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time => (float)_time;
-		public static float unscaledTime => (float)_unscaled;
 
 		internal static void BeginFrame(float dt)
 		{
 			frameCount++;
 			unscaledDeltaTime = dt;
-			_unscaled += dt;
 			_delta = dt * timeScale;
 			_time += _delta;
 		}

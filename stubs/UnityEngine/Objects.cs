@@ -94,10 +94,9 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public bool CompareTag(string t) => gameObject.CompareTag(t);
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 		// Called when the object becomes active in the hierarchy.
 		internal virtual void Activated() { }
 	}
