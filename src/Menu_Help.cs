@@ -56,8 +56,8 @@ public class Menu_Help : MonoBehaviour {
 			HelpScreen[(i-1)].SetActive(false);
 		}
 
-		// Next is swapped for Close from the page at index size-2 onward.
-		if(i >= size -2){
+		// Next is swapped for Close on the last page, index size-1.
+		if(i >= size -1){
 		
 			Next.SetActive(false);
 			Close.SetActive(true);

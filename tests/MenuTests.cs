@@ -69,12 +69,17 @@ public class MenuTests
 		Klik("Help_Next");
 		Assert.Null(Go("Help1"));
 		Assert.NotNull(Go("Help2"));
+		Klik("Help_Next");
+		Assert.NotNull(Go("Help3"));
 		Assert.Null(Go("Help_Next"));
 		Klik("Help_Close");
 		Engine.Run(0.5f);
 		Assert.NotNull(Go("Help"));
 		Engine.Run(0.6f);
 		Assert.Null(Go("Help"));
+		Klik("Button_Help");
+		Assert.NotNull(Go("Help1"));
+		Assert.Null(Go("Help3"));
 	}
 
 	[Fact]
