@@ -13,7 +13,7 @@ public class see : MonoBehaviour
 	
     /// <summary>
     /// The player counts as seen only within half of fieldOfViewDegrees either side of forward, and
-    /// only when the first 3D collider hit within visibilityDistance is tagged "Player". When the
+    /// only when the first 3D collider hit within visibilityDistance is tagged "Astro". When the
     /// test fails, _canSeePlayer keeps its last value.
     /// </summary>
     void Update() 
@@ -27,7 +27,7 @@ public class see : MonoBehaviour
                             out hit, 
                             visibilityDistance)) {
             
-			_canSeePlayer = hit.transform.CompareTag("Player");
+			_canSeePlayer = hit.transform.CompareTag("Astro");
         }
     }
 }

@@ -388,22 +388,22 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J31_Watcher_sees_the_player_in_its_view_and_the_eye_follows_the_hero()
+	public void J31_Watcher_sees_the_hero_in_its_view_and_the_eye_follows_the_hero()
 	{
 		see s = null;
 		Poziom(() =>
 		{
-			GameObject p = Obiekt("Gracz", 55, 50, null, "Player");
+			GameObject p = Go("Astro");
 			p.Dodaj<Collider>();
-			GameObject g = Obiekt("Straznik", 50, 50);
-			g.transform.rotation = Quaternion.Euler(0, 90, 0);
+			GameObject g = Obiekt("Straznik", 5, 5.5f);
+			g.transform.rotation = Quaternion.Euler(0, -90, 0);
 			s = g.Dodaj<see>(k => { k.Player = p; k.fieldOfViewDegrees = 60; k.visibilityDistance = 10; });
 			GameObject oko = Obiekt("Oko");
 			oko.Dodaj<oko>(o => o.zrenica = Obiekt("Zrenica", 0, 0, oko.transform));
 		});
 		FieldInfo widzi = typeof(see).GetField("_canSeePlayer", BindingFlags.NonPublic | BindingFlags.Instance);
 		Assert.True((bool)widzi.GetValue(s));
-		Obiekt("Przeszkoda", 52, 50).Dodaj<Collider>();
+		Obiekt("Przeszkoda", 2.5f, 5.5f).Dodaj<Collider>();
 		Engine.Frame();
 		Assert.False((bool)widzi.GetValue(s));
 		Assert.True(Vector3.Angle(Go("Zrenica").transform.right, Astro.transform.position) < 1);
