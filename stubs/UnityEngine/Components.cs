@@ -60,7 +60,7 @@ namespace UnityEngine
 	{
 		public bool enableEmission = true;
 		public float duration = 1;
-		float activatedAt;
+		float activatedAt = Time.time;
 		internal override void Activated() => activatedAt = Time.time;
 		public bool IsAlive(bool withChildren = true) => gameObject.activeInHierarchy && Time.time - activatedAt < duration;
 	}
