@@ -104,6 +104,8 @@ public class HazardTests
 		Poziom(() => Mina("R", 0.9f, m => m.Aktywacja = m.Rozkladanie = true));
 		Assert.True(Get<Animator>("R").GetBool("rozkladanie"));
 		Assert.NotNull(Go("R_mina"));
+		Get<mine>("R").explosion();
+		Assert.Equal(60, Zdrowie.health);
 		// At 1.6 of range 10: 84% of 40 is 33, then TakeDamage's own 10.
 		Poziom(() => Mina("Z", 1.6f, m => { m.Zasieg = true; m.zasieg = 10; m.uszkodzenia = 40; }));
 		Engine.Run(0.2f);
@@ -156,28 +158,30 @@ public class HazardTests
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Kula").Length);
 	}
 
+	static void Rakieta_(string name, float x, float y)
+	{
+		GameObject g = Obiekt(name, x, y);
+		g.Dodaj<Rigidbody2D>();
+		g.Dodaj<BoxCollider2D>(c => c.size = new Vector2(0.4f, 0.4f));
+		g.Dodaj<SpriteRenderer>();
+		g.Dodaj<AudioSource>();
+		g.Dodaj<Rakieta_cos_sieunosi1>(r =>
+		{
+			r.Dym = Obiekt(name + "_dym", 0, 0, g.transform);
+			r.Dym.Dodaj<ParticleSystem>();
+			r.Explosion = Ukryty(name + "_wybuch", g.transform);
+			r.Explosion.Dodaj<ParticleSystem>();
+			r.uszkodzenia = 20;
+			r.Predkosc = 5;
+			r.Wznoszenie = 0.5f;
+			r.Namierzanie = 3;
+		});
+	}
+
 	[Fact]
 	public void J26_Rocket_rises_homes_explodes_on_the_hero_and_is_gone_after_its_explosion()
 	{
-		Poziom(() =>
-		{
-			GameObject g = Obiekt("Rakieta1", 3, 8);
-			g.Dodaj<Rigidbody2D>();
-			g.Dodaj<BoxCollider2D>(c => c.size = new Vector2(0.4f, 0.4f));
-			g.Dodaj<SpriteRenderer>();
-			g.Dodaj<AudioSource>();
-			g.Dodaj<Rakieta_cos_sieunosi1>(r =>
-			{
-				r.Dym = Obiekt("Dym", 0, 0, g.transform);
-				r.Dym.Dodaj<ParticleSystem>();
-				r.Explosion = Ukryty("Rakieta1_wybuch", g.transform);
-				r.Explosion.Dodaj<ParticleSystem>();
-				r.uszkodzenia = 20;
-				r.Predkosc = 5;
-				r.Wznoszenie = 0.5f;
-				r.Namierzanie = 3;
-			});
-		});
+		Poziom(() => Rakieta_("Rakieta1", 3, 8));
 		Engine.Run(0.2f);
 		Assert.True(Go("Rakieta1").transform.position.y > 8.5f);
 		Assert.Equal(3, Go("Rakieta1").transform.position.x, 2);
@@ -185,16 +189,18 @@ public class HazardTests
 		Assert.Equal(80, Zdrowie.health);
 		Assert.NotNull(Go("Rakieta1_wybuch"));
 		Assert.False(Get<SpriteRenderer>("Rakieta1").enabled);
-		Assert.False(Get<ParticleSystem>("Dym").enableEmission);
+		Assert.False(Get<ParticleSystem>("Rakieta1_dym").enableEmission);
 		Engine.Run(1.6f);
 		Assert.Null(Go("Rakieta1"));
 	}
 
 	[Fact]
-	public void Rocket_Ludzik_fires_on_its_period_until_game_over_and_boss_rockets_damage_or_expire()
+	public void Rockets_hurt_only_the_hero_Rocket_Ludzik_fires_on_its_period_until_game_over_boss_rockets_expire()
 	{
 		Poziom(() =>
 		{
+			Rakieta_("Rakieta2", 20, 8);
+			Obiekt("Sciana", 20, 9.5f).Dodaj<BoxCollider2D>();
 			Rigidbody2D r = Prefab("R");
 			Obiekt("Ludzik", 20, 20).Dodaj<AudioSource>().gameObject.Dodaj<Rocket_Ludzik>(l => { l.Czas_wystrzalu = 1; l.Wystrzal = Dzwiek("Wystrzal"); l.rakieta = r; });
 			foreach (var (n, x) in new[] { ("BossR", 0.8f), ("BossR2", 30f) })
@@ -211,6 +217,8 @@ public class HazardTests
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("R").Length);
 		Assert.True(GameObject.FindGameObjectsWithTag("R").All(g => g.GetComponent<Rigidbody2D>().velocity == Vector2.up * 10));
 		Assert.NotNull(Go("BossR2"));
+		Assert.Equal(85, Zdrowie.health);
+		Assert.Null(Go("Rakieta2"));
 		Zdrowie.gameover = true;
 		Engine.Run(1);
 		Assert.Null(Go("BossR2"));
