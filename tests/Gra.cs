@@ -12,13 +12,14 @@ public static class Gra
 	// The game has run a while before a test's scene, as after the menus.
 	static Gra() => Engine.Run(2.1f);
 
-	// Loads the scene from a clean state (saved prefs, time scale, keys, tilt, logo flag).
+	// Loads the scene from a clean state (saved prefs, time scale, keys, tilt, random seed, logo flag).
 	public static void Wczytaj(string name, Action build)
 	{
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
 		foreach (string k in new[] { "a", "d", "w", "escape" }) Input.SetKey(k, false);
 		Input.acceleration = Vector3.zero;
+		UnityEngine.Random.InitState(1);
 		Astro_m.Logo = false;
 		Engine.scenes[name] = build;
 		Application.LoadLevel(name);

@@ -247,6 +247,7 @@ public class HazardTests
 		Engine.Run(0.5f);
 		Assert.True(b.transform.position.x < 12);
 		Assert.True(a.GetBool("Walk_L"));
+		Assert.Equal(0.1f, a.GetLayerWeight(1), 3);
 		Assert.True(Az(() => b.Atack_count == 1, 3));
 		Assert.True(Az(() => a.GetBool("Osy"), 15));
 		Engine.Run(0.6f);

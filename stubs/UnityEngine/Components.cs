@@ -51,8 +51,9 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-		// Layer weights only blend animations, and nothing is animated here.
-		public void SetLayerWeight(int layer, float weight) { }
+		readonly Dictionary<int, float> weights = new Dictionary<int, float>();
+		public void SetLayerWeight(int layer, float weight) => weights[layer] = weight;
+		public float GetLayerWeight(int layer) => weights.TryGetValue(layer, out float w) ? w : 0;
 	}
 
 	// Alive while active and younger than its duration since it was activated.
