@@ -142,9 +142,9 @@ public class Unlock_World : MonoBehaviour {
 						Score3.SetActive(false);
 					}
 					
-					// Subtracts stars of worlds 1 and 2. Example: threshold 30 with 12 and 10
-					// stars shows 8.
-					int ileworld3 = Unlock_world3_lvl - gwiazdki_world2 - gwiazdki_world1;
+					// Counts world 2's stars, as the gate does. Example: threshold 30 with 10
+					// stars shows 20.
+					int ileworld3 = Unlock_world3_lvl - gwiazdki_world2;
 					unlock_gwiazdki_world3.text = ileworld3.ToString();
 				} 
 				
@@ -167,6 +167,7 @@ public class Unlock_World : MonoBehaviour {
 		world2.GetComponent<LoadLevel_OnClick>().Disable = false;
 		world2_kludka.active = false;
 		world2_jasnosc.GetComponent<UISprite>().color = new Color(255f,255f,255f);
+		Score2.SetActive(true);
 		
 	}
 	
@@ -175,6 +176,7 @@ public class Unlock_World : MonoBehaviour {
 		world3.GetComponent<LoadLevel_OnClick>().Disable = false;
 		world3_kludka.active = false;
 		world3_jasnosc.GetComponent<UISprite>().color = new Color(255f,255f,255f);
+		Score3.SetActive(true);
 		
 	}
 }

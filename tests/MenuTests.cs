@@ -203,20 +203,25 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_World_select_opens_world_2_by_stars_and_keeps_world_3_closed()
+	public void J9_World_select_opens_world_2_by_stars_and_world_3_when_its_label_reaches_0()
 	{
-		Unlock_World u = Wybor(true);
-		PlayerPrefs.SetInt("Stars1_1", 3);
-		PlayerPrefs.SetInt("Stars1_2", 3);
-		PlayerPrefs.SetInt("Stars2_1", 2);
-		Engine.Frame();
-		Assert.False(u.world2.GetComponent<LoadLevel_OnClick>().Disable);
-		Assert.Null(Go("world2_kludka"));
-		Assert.Null(Go("unlock_gwiazdki_world2"));
-		Assert.True(u.world3.GetComponent<LoadLevel_OnClick>().Disable);
-		Assert.Null(Go("Score3"));
-		Assert.Equal("6/45", Get<UILabel>("Stars_world1").text);
-		Assert.Equal("4", Get<UILabel>("unlock_gwiazdki_world3").text);
+		foreach (int gwiazdki2 in new[] { 11, 12 })
+		{
+			Unlock_World u = Wybor(true);
+			PlayerPrefs.SetInt("Stars1_1", 3);
+			PlayerPrefs.SetInt("Stars1_2", 3);
+			PlayerPrefs.SetInt("Stars2_1", 3);
+			PlayerPrefs.SetInt("Stars2_2", gwiazdki2 - 3);
+			Engine.Frame();
+			Assert.False(u.world2.GetComponent<LoadLevel_OnClick>().Disable);
+			Assert.Null(Go("world2_kludka"));
+			Assert.Null(Go("unlock_gwiazdki_world2"));
+			Assert.NotNull(Go("Score2"));
+			Assert.Equal("6/45", Get<UILabel>("Stars_world1").text);
+			Assert.Equal((12 - gwiazdki2).ToString(), u.unlock_gwiazdki_world3.text);
+			Assert.Equal(gwiazdki2 < 12, u.world3.GetComponent<LoadLevel_OnClick>().Disable);
+			Assert.Equal(gwiazdki2 == 12, Go("Score3") != null);
+		}
 	}
 
 	[Fact]
@@ -227,6 +232,7 @@ public class MenuTests
 		Engine.Frame();
 		Assert.False(u.world2.GetComponent<LoadLevel_OnClick>().Disable);
 		Assert.Null(Go("world2_kludka"));
+		Assert.NotNull(Go("Score2"));
 		Assert.True(u.world3.GetComponent<LoadLevel_OnClick>().Disable);
 	}
 
