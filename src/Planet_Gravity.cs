@@ -8,13 +8,15 @@ public class Planet_Gravity : MonoBehaviour {
 
     void Start()
     {
-        // Only the first object tagged "Planet" attracts this body.
+        // The first object tagged "Planet" attracts this body until a planet captures it.
         planet = GameObject.FindGameObjectWithTag("Planet");
     }
 
     void FixedUpdate()
     {
-        Vector3 planetToObject = planet.transform.position - transform.position;
+        Planet_Ray_Distance ray = GetComponent<Planet_Ray_Distance>();
+        GameObject cel = ray != null && ray.parent_planet != null ? ray.parent_planet : planet;
+        Vector3 planetToObject = cel.transform.position - transform.position;
         planetToObject.z = 0;
         float distance = planetToObject.sqrMagnitude;
 

@@ -265,6 +265,18 @@ public class LevelTests
 		Assert.Null(p.parent_planet);
 		Assert.Equal(Go("World").transform, Astro.transform.parent);
 		Assert.Equal(Astro, p.camera_center);
+
+		// A second planet, found after the first, pulls the hero it captured down onto itself.
+		Poziom(() =>
+		{
+			GameObject druga = Obiekt("Planeta2", 26, 6, Go("World").transform, "Planet", 9);
+			druga.Dodaj<CircleCollider2D>(c => c.radius = 3);
+			Go("Astro").GetComponent<Planet_Ray_Distance>().Planet = new[] { Go("Planet"), druga };
+			Go("Astro").transform.position = new Vector3(26, 12, 0);
+		});
+		Engine.Run(4);
+		Assert.Equal(Go("Planeta2"), Astro.GetComponent<Planet_Ray_Distance>().parent_planet);
+		Assert.InRange(Vector3.Distance(Astro.transform.position, Go("Planeta2").transform.position), 3, 3.6f);
 	}
 
 	[Fact]
