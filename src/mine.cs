@@ -208,15 +208,15 @@ Destroy (this.gameObject);
    
 	if (Zasieg == true && rangeHit.collider != null && rangeHit.collider.CompareTag("Astro") && rangeHit.distance < zasieg)
 				{				
-				// czas_b makes sure the delayed coroutine starts only once, although Update runs
-				// every frame.
+				// czas_b makes sure the mine goes off only once, with or without delay, although
+				// Update runs every frame.
 				if (Czas == true && czas_b == true)
 				{
 				czas_b = false;
 				StartCoroutine(Czass());
 				}
 				
-				if (Czas == false && Czas == false){
+				if (Czas == false && czas_b == true){czas_b = false;
 								if(Rozkladanie == true){rozkladanie();}
 								else{explosion();}
 										}

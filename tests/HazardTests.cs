@@ -106,10 +106,10 @@ public class HazardTests
 		Assert.NotNull(Go("R_mina"));
 		Get<mine>("R").explosion();
 		Assert.Equal(60, Zdrowie.health);
-		// At 1.6 of range 10: 84% of 40 is 33, then TakeDamage's own 10.
-		Poziom(() => Mina("Z", 1.6f, m => { m.Zasieg = true; m.zasieg = 10; m.uszkodzenia = 40; }));
-		Engine.Run(0.2f);
-		Assert.Equal(57, Zdrowie.health);
+		// At 3.5 of range 8: 56% of 50 is 28, then TakeDamage's own 10.
+		Poziom(() => Mina("Z", 3.5f, m => { m.Zasieg = true; m.zasieg = 8; m.uszkodzenia = 50; }));
+		Engine.Run(0.3f);
+		Assert.Equal(62, Zdrowie.health);
 		Poziom(() => Mina("N", 8, m => { m.naprowadzanie = true; m.Zasieg_nap = 20; }));
 		Engine.Run(0.5f);
 		Assert.True(Get<Rigidbody2D>("N").velocity.x < -9);
