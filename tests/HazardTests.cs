@@ -116,18 +116,29 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J24_Saw_damages_on_contact_and_plays_its_sound()
+	public void J24_Saw_damages_on_contact_and_plays_its_sound_once_a_touch()
 	{
 		Poziom(() =>
 		{
-			GameObject g = Obiekt("Pila", 0.9f, 5.5f);
-			g.Dodaj<BoxCollider2D>();
-			g.Dodaj<AudioSource>(a => a.loop = true);
-			g.Dodaj<Pila_dmg>(p => { p.uszkodzenia = 25; p.PilaSound = Dzwiek("Pila"); });
+			foreach (var (n, x, y) in new[] { ("Pila", 0.9f, 5.5f), ("Pila2", -5.5f, 0f) })
+			{
+				GameObject g = Obiekt(n, x, y);
+				g.Dodaj<BoxCollider2D>();
+				g.Dodaj<AudioSource>(a => a.loop = true);
+				g.Dodaj<Pila_dmg>(p => { p.uszkodzenia = 25; p.PilaSound = Dzwiek("Pila"); });
+			}
 		});
 		Assert.Equal(75, Zdrowie.health);
 		Assert.True(Gra_(Get<AudioSource>("Pila"), "Pila"));
 		Assert.False(Get<AudioSource>("Pila").loop);
+		// Held against the saw, then on the other one, and back 2.1 s later: one sound a touch.
+		Engine.Run(1);
+		Astro.transform.position = new Vector3(-5.5f, 1, 0);
+		Engine.Run(2.1f);
+		Astro.transform.position = new Vector3(0.5f, 5.5f, 0);
+		Engine.Run(3);
+		Assert.Equal(2, Get<AudioSource>("Pila").played.Count);
+		Assert.Single(Get<AudioSource>("Pila2").played);
 	}
 
 	// An inactive object (a prefab) with a Rigidbody2D, tagged so its clones can be counted.

@@ -64,6 +64,8 @@ namespace UnityEngine
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+		// A pair in contact stays so until the two part by more than this (Unity's default contact offset).
+		const float Kontakt = 0.01f;
 
 		static IEnumerable<Collider2D> Colliders() =>
 			Engine.Live().SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
@@ -119,7 +121,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		// One fixed step: moves the bodies, then sends the messages of new overlaps.
+		// One fixed step: moves the bodies, then sends the messages of new touches.
 		internal static void Step()
 		{
 			float dt = Time.fixedDeltaTime;
@@ -139,10 +141,11 @@ namespace UnityEngine
 				{
 					Collider2D a = all[i], b = all[j];
 					if (a.body == null && b.body == null) continue;
-					if (!Overlap(a, b, out Vector2 n, out float depth, out Vector2 point)) continue;
+					bool overlap = Overlap(a, b, out Vector2 n, out float depth, out Vector2 point);
+					if (!overlap && !(contacts.Contains((a, b)) && depth > -Kontakt)) continue;
 					now.Add((a, b));
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (!trigger) { Push(a, b, n, depth); Push(b, a, -n, depth); }
+					if (!trigger && overlap) { Push(a, b, n, depth); Push(b, a, -n, depth); }
 					if (contacts.Contains((a, b))) continue;
 					if (trigger) { a.gameObject.SendMessage("OnTriggerEnter2D", b); b.gameObject.SendMessage("OnTriggerEnter2D", a); }
 					else
