@@ -12,11 +12,11 @@ public class Waypoint_2 : MonoBehaviour {
 
 	/// <summary>
 	/// Run on the waypoint nearest the player. A breadth-first walk gives every reached waypoint the
-	/// chain from this one to it: its last entry is itself, the one before the next step toward the
-	/// player.
+	/// chain from the player through this one to it: its first entry is the player, its last itself,
+	/// the one before the next step toward the player.
 	/// </summary>
 	public void initializeData () {
-		playerLocation = new List<Transform> { transform };
+		playerLocation = new List<Transform> { Astro_m.Astro_T, transform };
 		List<Waypoint_2> kolejka = new List<Waypoint_2> { this };
 		for(int i = 0; i < kolejka.Count; i ++)
 		{

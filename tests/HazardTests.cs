@@ -343,7 +343,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J29_Waypoint_enemy_follows_the_chain_toward_the_hero()
+	public void J29_Waypoint_enemy_follows_the_chain_to_the_waypoint_nearest_the_hero()
 	{
 		Waypoint_2[] w = new Waypoint_2[4];
 		Enemy_2 e = null;
@@ -361,10 +361,10 @@ public class HazardTests
 		});
 		Assert.Equal(w[3].gameObject, e.closestWaypoint);
 		Engine.Run(2.1f);
-		Assert.Equal(w.Select(k => k.transform), w[3].playerLocation);
-		Assert.Equal(w.Take(2).Select(k => k.transform), w[1].playerLocation);
-		Assert.True(Az(() => e.closestWaypoint == w[1].gameObject, 10));
-		Assert.True(Az(() => Vector3.Distance(e.transform.position, w[1].transform.position) < 0.5f, 10));
+		Assert.Equal(w.Select(k => k.transform).Prepend(Astro.transform), w[3].playerLocation);
+		Assert.Equal(new[] { Astro.transform, w[0].transform }, w[0].playerLocation);
+		Assert.True(Az(() => e.closestWaypoint == w[0].gameObject, 15));
+		Assert.True(Az(() => Vector3.Distance(e.transform.position, w[0].transform.position) < 0.5f, 10));
 	}
 
 	[Fact]
