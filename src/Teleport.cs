@@ -118,7 +118,10 @@ public class Teleport : MonoBehaviour {
 		Camera.transform.position = camera;
 		Astro.GetComponent<Planet_Ray_Distance>().parent_planet = null;
 		Astro.GetComponent<Rigidbody2D>().isKinematic = false;
-		teleport.GetComponent<Teleport>().particle.SetActive(true);
+		if (teleport.GetComponent<Teleport>().particle != null)
+		{
+			teleport.GetComponent<Teleport>().particle.SetActive(true);
+		}
 
 		if (!latarka)
 		{
@@ -134,7 +137,10 @@ public class Teleport : MonoBehaviour {
 		}
 		if (latarka)
 		{
-			Gasienice.SetActive(true);
+			if (Gasienice != null)
+			{
+				Gasienice.SetActive(true);
+			}
 			Latarka.SetActive(true);
 			Astro.GetComponent<Rotate>().rotate = false;
 			Astro_T.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));

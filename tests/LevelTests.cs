@@ -305,35 +305,40 @@ public class LevelTests
 	[Fact]
 	public void J21_Teleport_freezes_moves_hero_and_camera_after_1s_in_tracks_mode_with_the_hole_and_no_bounce()
 	{
-		Teleport a = null, b = null;
-		Poziom(() =>
+		// The second time the hero has no tracks object and the partner no particle.
+		foreach (bool bez in new[] { false, true })
 		{
-			foreach (var (n, x) in new[] { ("TeleportA", 0f), ("TeleportB", 20f) })
+			Teleport a = null, b = null;
+			Poziom(() =>
 			{
-				GameObject t = Obiekt(n, x, 5.5f);
-				t.Dodaj<BoxCollider2D>(c => c.isTrigger = true);
-				t.Dodaj<AudioSource>();
-				Teleport tp = t.Dodaj<Teleport>(p => { p.particle = Ukryty(n + "_particle", t.transform); p.teleport_sound = Dzwiek("Teleport"); p.Time_Scale = 0.3f; });
-				if (a == null) a = tp; else b = tp;
-			}
-			a.teleport = b.gameObject; b.teleport = a.gameObject;
-			a.latarka = a.oczko = true;
-		});
-		Assert.True(Astro.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.True(b.teleported);
-		Assert.NotNull(Go("TeleportA_particle"));
-		Assert.Equal(a.transform.position, Go("Dziura").transform.position);
-		Engine.Run(0.5f);
-		Assert.Equal(b.transform.position, Go("Dziura").transform.position);
-		Engine.Run(0.52f);
-		Assert.True(Vector3.Distance(b.transform.position, Astro.transform.position) < 0.1f);
-		Assert.True(Go("Camera_swiat_1").transform.position.x > 15);
-		Assert.Null(Go("Dziura"));
-		Assert.False(Astro.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.NotNull(Go("Latarka"));
-		Assert.False(Astro.GetComponent<Rotate>().rotate);
-		Engine.Run(1.1f);
-		Assert.False(b.teleported);
-		Assert.True(Astro.transform.position.x > 15);
+				if (bez) Go("Astro").GetComponent<Jetpack>().Gasienice = null;
+				foreach (var (n, x) in new[] { ("TeleportA", 0f), ("TeleportB", 20f) })
+				{
+					GameObject t = Obiekt(n, x, 5.5f);
+					t.Dodaj<BoxCollider2D>(c => c.isTrigger = true);
+					t.Dodaj<AudioSource>();
+					Teleport tp = t.Dodaj<Teleport>(p => { p.particle = bez && x > 0 ? null : Ukryty(n + "_particle", t.transform); p.teleport_sound = Dzwiek("Teleport"); p.Time_Scale = 0.3f; });
+					if (a == null) a = tp; else b = tp;
+				}
+				a.teleport = b.gameObject; b.teleport = a.gameObject;
+				a.latarka = a.oczko = true;
+			});
+			Assert.True(Astro.GetComponent<Rigidbody2D>().isKinematic);
+			Assert.True(b.teleported);
+			Assert.NotNull(Go("TeleportA_particle"));
+			Assert.Equal(a.transform.position, Go("Dziura").transform.position);
+			Engine.Run(0.5f);
+			Assert.Equal(b.transform.position, Go("Dziura").transform.position);
+			Engine.Run(0.52f);
+			Assert.True(Vector3.Distance(b.transform.position, Astro.transform.position) < 0.1f);
+			Assert.True(Go("Camera_swiat_1").transform.position.x > 15);
+			Assert.Null(Go("Dziura"));
+			Assert.False(Astro.GetComponent<Rigidbody2D>().isKinematic);
+			Assert.NotNull(Go("Latarka"));
+			Assert.False(Astro.GetComponent<Rotate>().rotate);
+			Engine.Run(1.1f);
+			Assert.False(b.teleported);
+			Assert.True(Astro.transform.position.x > 15);
+		}
 	}
 }
