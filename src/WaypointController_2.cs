@@ -47,6 +47,8 @@ public class WaypointController_2 : MonoBehaviour {
 	public GameObject FindClosestWaypoint(Transform inTransform) {
 		Vector3 currentPos = inTransform.position;
 		float radius = 1.0f; 
+		sphereDistance = 10;
+		breakWhile = 1;
 
 		closeWaypoints = Physics.OverlapSphere (currentPos, radius, mask);
 

@@ -365,6 +365,13 @@ public class HazardTests
 		Assert.Equal(new[] { Astro.transform, w[0].transform }, w[0].playerLocation);
 		Assert.True(Az(() => e.closestWaypoint == w[0].gameObject, 15));
 		Assert.True(Az(() => Vector3.Distance(e.transform.position, w[0].transform.position) < 0.5f, 10));
+		// A search that finds nothing, with the hero far off, leaves later searches as they were.
+		Astro.GetComponent<Rigidbody2D>().isKinematic = true;
+		Astro.transform.position = new Vector3(200, 8, 0);
+		Engine.Run(2.1f);
+		Astro.transform.position = new Vector3(18, 11, 0);
+		Engine.Run(2.1f);
+		Assert.Equal(new[] { Astro.transform, w[3].transform }, w[3].playerLocation);
 	}
 
 	[Fact]
