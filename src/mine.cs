@@ -32,6 +32,7 @@ public class mine : MonoBehaviour
 	public float Zwrotnosc = 10.0f;
     public float Predkosc = 10.0f;
 	public AudioClip Lot_Sound;
+	private bool lot_b = true;
 	private float t;
 	private Animator Mina1;
 	private Ray2D rangeRay;
@@ -51,7 +52,7 @@ public class mine : MonoBehaviour
 	void OnCollisionEnter2D (Collision2D other)
 	{
 		if (other.gameObject.CompareTag("Astro") && Aktywacja == true) {
-			if (Czas){StartCoroutine(Czass());}
+			if (Czas && czas_b){czas_b = false; StartCoroutine(Czass());}
 			if (!Czas){
 								if(Rozkladanie == true){rozkladanie();}
 								else{explosion();}
@@ -106,7 +107,7 @@ public class mine : MonoBehaviour
 			GetComponent<CircleCollider2D>().isTrigger = true;
 			while(t < 0.2f)
 	    	{
-	    	   GetComponent<CircleCollider2D>().radius = Mathf.Lerp(1,zasieg, t/1f);
+	    	   GetComponent<CircleCollider2D>().radius = Mathf.Lerp(1,zasieg, t/0.2f);
                yield return null;
                t += Time.deltaTime;
 	       	}
@@ -169,8 +170,8 @@ print(odist);
     Quaternion q = Quaternion.AngleAxis(angle, Vector3.forward);
     transform.rotation = Quaternion.Slerp(transform.rotation, q, Time.deltaTime * Zwrotnosc);
 	GetComponent<Rigidbody2D>().velocity = transform.right * Predkosc;
-	if (Lot_Sound != null)
-    {GetComponent<AudioSource>().PlayOneShot (Lot_Sound);}
+	if (Lot_Sound != null && lot_b)
+    {lot_b = false; GetComponent<AudioSource>().PlayOneShot (Lot_Sound);}
 	}
 	
 	
@@ -206,7 +207,7 @@ Destroy (this.gameObject);
    	// blocks the hit.
    	rangeHit = Physics2D.Linecast(mytransform.position, Astro.transform.position, 1);
    
-	if (Zasieg == true && rangeHit.collider != null && rangeHit.collider.CompareTag("Astro") && rangeHit.distance < zasieg)
+	if (Zasieg == true && Aktywacja == true && rangeHit.collider != null && rangeHit.collider.CompareTag("Astro") && rangeHit.distance < zasieg)
 				{				
 				// czas_b makes sure the mine goes off only once, with or without delay, although
 				// Update runs every frame.

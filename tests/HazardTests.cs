@@ -99,20 +99,28 @@ public class HazardTests
 		Assert.Equal(100, Zdrowie.health);
 		Poziom(() => Mina("C", 0.9f, m => { m.Aktywacja = m.Czas = true; m.czas = 1; }));
 		Assert.Equal(100, Zdrowie.health);
-		Engine.Run(1.05f);
+		// Touched a second time during the delay: it still goes off once.
+		Astro.transform.position = new Vector3(-2, 5.5f, 0);
+		Engine.Run(0.1f);
+		Astro.transform.position = Go("C").transform.position - new Vector3(0.9f, 0, 0);
+		Engine.Run(1.2f);
 		Assert.Equal(60, Zdrowie.health);
 		Poziom(() => Mina("R", 0.9f, m => m.Aktywacja = m.Rozkladanie = true));
 		Assert.True(Get<Animator>("R").GetBool("rozkladanie"));
 		Assert.NotNull(Go("R_mina"));
 		Get<mine>("R").explosion();
 		Assert.Equal(60, Zdrowie.health);
-		// At 3.5 of range 8: 56% of 50 is 28, then TakeDamage's own 10.
-		Poziom(() => Mina("Z", 3.5f, m => { m.Zasieg = true; m.zasieg = 8; m.uszkodzenia = 50; }));
-		Engine.Run(0.3f);
-		Assert.Equal(62, Zdrowie.health);
-		Poziom(() => Mina("N", 8, m => { m.naprowadzanie = true; m.Zasieg_nap = 20; }));
+		// Unarmed it stays quiet; armed, at 3.5 of range 8: 56% of 50 is 28, then TakeDamage's own 10.
+		foreach (bool a in new[] { false, true })
+		{
+			Poziom(() => Mina("Z", 3.5f, m => { m.Aktywacja = a; m.Zasieg = true; m.zasieg = 8; m.uszkodzenia = 50; }));
+			Engine.Run(0.3f);
+			Assert.Equal(a ? 62 : 100, Zdrowie.health);
+		}
+		Poziom(() => Mina("N", 8, m => { m.naprowadzanie = true; m.Zasieg_nap = 20; m.Lot_Sound = Dzwiek("Lot"); }));
 		Engine.Run(0.5f);
 		Assert.True(Get<Rigidbody2D>("N").velocity.x < -9);
+		Assert.Single(Get<AudioSource>("N").played, c => c.name == "Lot");
 	}
 
 	[Fact]
