@@ -71,7 +71,7 @@ public class boss1 : MonoBehaviour {
 		if (Atack_count_2 < 3) {
 
 
-			if (Atack_count < osy) {
+			if (Atack_count < osy && Osyy) {
 
 				Strzypcee ();
 				

@@ -259,6 +259,8 @@ public class HazardTests
 				k.pocisk = osa;
 				k.timer_idle_Atack = 0.1f;
 				k.PredkoscChodzenia = new AnimationCurve(new Keyframe(-1, 1), new Keyframe(0, 0), new Keyframe(1, 1));
+				// Seeded so the first volley draws a longer claw round than the one just ended.
+				typeof(boss1).GetField("rand", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(k, new System.Random(1));
 			});
 		});
 		Animator a = b.GetComponent<Animator>();
@@ -271,6 +273,7 @@ public class HazardTests
 		Assert.True(Az(() => a.GetBool("Osy"), 15));
 		Engine.Run(0.6f);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Osa").Length);
+		Assert.Equal(5, b.Atack_count);
 		Assert.True(Az(() => a.GetBool("Cof"), 60));
 		Assert.Equal(9, GameObject.FindGameObjectsWithTag("Osa").Length);
 		b.Strzypce_Dmg();
