@@ -101,7 +101,6 @@ public class Rakieta_cos_sieunosi1 : MonoBehaviour {
 		speed = Random.Range(8,12);		
 		GetComponent<Rigidbody2D>().velocity = transform.up * Predkosc;
 		
-		timer += Time.deltaTime;
        
 		// Removed once timer passes Czasz_zycia, even if it never hits.
 		if(timer >=Czasz_zycia)

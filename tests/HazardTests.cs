@@ -204,6 +204,8 @@ public class HazardTests
 		Engine.Run(0.2f);
 		Assert.True(Go("Rakieta1").transform.position.y > 8.5f);
 		Assert.Equal(3, Go("Rakieta1").transform.position.x, 2);
+		Engine.Run(0.2f);
+		Assert.Equal(3, Go("Rakieta1").transform.position.x, 2);
 		Assert.True(Az(() => Zdrowie.health < 100, 6));
 		Assert.Equal(80, Zdrowie.health);
 		Assert.NotNull(Go("Rakieta1_wybuch"));
