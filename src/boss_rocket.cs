@@ -39,10 +39,11 @@ public class boss_rocket : MonoBehaviour {
 		transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * Namierzanie);
 		
 		
-		// Redrawn every frame. Integer Range excludes 12, so speed is 8–11.
+		// Redrawn every frame. Integer Range excludes 12, so speed is 8–11, along -up, the side the
+		// turn points at the player.
 		speed = Random.Range(8, 12);
 		
-		GetComponent<Rigidbody2D>().velocity = Vector2.up * speed;
+		GetComponent<Rigidbody2D>().velocity = -transform.up * speed;
 		timer += Time.deltaTime;
 		// Removed after 3 s, or on touching the player after dealing uszkodzenia.
 		if (timer >= 3) {

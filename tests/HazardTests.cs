@@ -224,9 +224,9 @@ public class HazardTests
 			Obiekt("Sciana", 20, 9.5f).Dodaj<BoxCollider2D>();
 			Rigidbody2D r = Prefab("R");
 			Obiekt("Ludzik", 20, 20).Dodaj<AudioSource>().gameObject.Dodaj<Rocket_Ludzik>(l => { l.Czas_wystrzalu = 1; l.Wystrzal = Dzwiek("Wystrzal"); l.rakieta = r; });
-			foreach (var (n, x) in new[] { ("BossR", 0.8f), ("BossR2", 30f) })
+			foreach (var (n, x, y) in new[] { ("BossR", 0.8f, 5.5f), ("BossR2", 30f, 5.5f), ("BossR3", 0f, 9.5f) })
 			{
-				GameObject g = Obiekt(n, x, 5.5f);
+				GameObject g = Obiekt(n, x, y);
 				g.Dodaj<Rigidbody2D>();
 				g.Dodaj<BoxCollider2D>();
 				g.Dodaj<boss_rocket>(b => b.uszkodzenia = 15);
@@ -238,6 +238,7 @@ public class HazardTests
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("R").Length);
 		Assert.True(GameObject.FindGameObjectsWithTag("R").All(g => g.GetComponent<Rigidbody2D>().velocity == Vector2.up * 10));
 		Assert.NotNull(Go("BossR2"));
+		Assert.Null(Go("BossR3"));
 		Assert.Equal(85, Zdrowie.health);
 		Assert.Null(Go("Rakieta2"));
 		Zdrowie.gameover = true;
