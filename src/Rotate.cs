@@ -173,11 +173,11 @@ public class Rotate : MonoBehaviour {
 						transform.localScale = new Vector3(-2f,2f,2f);
 					}							
 				}
-				else if(Accelerometr){
+			}
+			else if(Accelerometr){
 					 Vector3 acceleration = Vector3.zero;
         			acceleration.x = Input.acceleration.x *120;														
 					GetComponent<Rigidbody2D>().AddForce(new Vector2(acceleration.x,20));				
-				}
 			}
 		}
 	}

@@ -214,6 +214,10 @@ public class LevelTests
 		Assert.True(Astro.GetComponent<Rigidbody2D>().velocity.x > 0);
 		Assert.Equal(-2, Astro.transform.localScale.x);
 		Assert.Equal(0, Go("Planet").transform.eulerAngles.z);
+		Poziom(() => { Rotate t = Go("Astro").GetComponent<Rotate>(); t.rotate = false; t.Accelerometr = true; });
+		Input.acceleration = new Vector3(-0.5f, 0, 0);
+		Engine.Run(0.2f);
+		Assert.True(Astro.GetComponent<Rigidbody2D>().velocity.x < 0);
 	}
 
 	[Fact]
