@@ -54,10 +54,9 @@ private UI_GUI UI;
 				transform.position = Vector3.MoveTowards(transform.position, K_k, 200 * Time.deltaTime);
 			}
 		
-       				// This check runs for every tag, including "Owoc". Only arrival at K_k calls
-       				// Wpadniecie_Krysztala.
+       				// Only items that are not "Owoc" land at K_k, which calls Wpadniecie_Krysztala.
        				Dist = Vector3.Distance(transform.position, K_k); 
-          				if (Dist < 0.5f)
+          				if (Dist < 0.5f && tag != "Owoc")
 						{
 							Puls_K.GetComponent<TweenScale>().ResetToBeginning();
 							Puls_K.GetComponent<TweenScale>().enabled = true;
