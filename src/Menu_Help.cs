@@ -48,9 +48,9 @@ public class Menu_Help : MonoBehaviour {
 		
 		i = i + 1;
 
-		// With size 3, Next moves i to 1 and then 2; reaching i == size would index past the
-		// array.
-		if(i<= size){
+		// With size 3, Next moves i to 1 and then 2; with a single page i reaches size and no
+		// page changes.
+		if(i< size){
 
 			HelpScreen[i].SetActive (true);
 			HelpScreen[(i-1)].SetActive(false);
