@@ -132,8 +132,8 @@ public class PlayerHealth : MonoBehaviour
                     int n = Random.Range(0, DamageAudio.Length);
 
                     GetComponent<AudioSource>().PlayOneShot(DamageAudio[n]);
-                    lastHitTime = Time.time;
                 }
+                lastHitTime = Time.time;
             }
             else
                 gameover = true;
