@@ -2,8 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Turns the pupil in the plane, keeping its forward on +z. dir is the target's world position,
-/// measured from the world origin, not from the eye.
+/// Turns the pupil in the plane, keeping its forward on +z. dir points from the eye to the target.
 /// </summary>
 public class oko : MonoBehaviour {
     public GameObject zrenica;
@@ -25,8 +24,8 @@ public class oko : MonoBehaviour {
         if (Target == null)
         return;
         
-        Vector2 dir = new Vector2(Target.transform.position.x,Target.transform.position.y);
-        Zrenica.LookAt(Vector3.forward, Vector3.Cross(Vector3.forward, dir));
+        Vector2 dir = new Vector2(Target.transform.position.x - transform.position.x,Target.transform.position.y - transform.position.y);
+        Zrenica.LookAt(Zrenica.position + Vector3.forward, Vector3.Cross(Vector3.forward, dir));
 
     }
 }
