@@ -91,7 +91,7 @@ public class Unlock_World : MonoBehaviour {
 		for(int l = 0; l < LockLevel.levels; l ++) // wartosc maks poziomu '15'
 				{
 					levelIndex = l+1;
-					unlocklevel_world3 = PlayerPrefs.GetInt("Level"+3+"_"+levelIndex.ToString());
+					unlocklevel_world3 += PlayerPrefs.GetInt("Level"+3+"_"+levelIndex.ToString());
 				} 
 			}
 //---------jesli dodajemy Gwiazdki do Gry---------//
