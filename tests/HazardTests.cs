@@ -1,4 +1,4 @@
-// J22-J34: hazards, enemies, decor and the remaining pieces, in the example's level.
+// Hazards, enemies, decor and the remaining pieces, in the example's level.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -26,7 +26,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J22_Laser_fires_on_its_cycle_the_gate_holds_its_beam_and_the_switch_turns_the_laser_off()
+	public void Laser_fires_on_its_cycle_the_gate_holds_its_beam_and_the_switch_turns_the_laser_off()
 	{
 		Laser l = null, b = null;
 		Poziom(() =>
@@ -79,7 +79,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J23_Mine_explodes_on_contact_damages_the_hero_and_is_gone_3s_later()
+	public void Mine_explodes_on_contact_damages_the_hero_and_is_gone_3s_later()
 	{
 		Poziom(() => Mina("Mina", 0.9f, m => m.Aktywacja = true));
 		Assert.Equal(60, Zdrowie.health);
@@ -124,7 +124,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J24_Saw_damages_on_contact_and_plays_its_sound_once_a_touch()
+	public void Saw_damages_on_contact_and_plays_its_sound_once_a_touch()
 	{
 		Poziom(() =>
 		{
@@ -158,7 +158,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J25_Turret_turns_to_the_hero_and_fires_homing_bullets_gone_after_3s()
+	public void Turret_turns_to_the_hero_and_fires_homing_bullets_gone_after_3s()
 	{
 		turet t = null;
 		Poziom(() =>
@@ -198,7 +198,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J26_Rocket_rises_homes_explodes_on_the_hero_and_is_gone_after_its_explosion()
+	public void Rocket_rises_homes_explodes_on_the_hero_and_is_gone_after_its_explosion()
 	{
 		Poziom(() => Rakieta_("Rakieta1", 3, 8));
 		Engine.Run(0.2f);
@@ -248,7 +248,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J27_Boss_strikes_with_claws_fires_volleys_charges_and_walks_after_the_hero()
+	public void Boss_strikes_with_claws_fires_volleys_charges_and_walks_after_the_hero()
 	{
 		boss1 b = null;
 		Poziom(() =>
@@ -322,7 +322,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J28_Patrol_walks_turns_at_Zwrot_and_attacks_the_hero_in_reach()
+	public void Patrol_walks_turns_at_Zwrot_and_attacks_the_hero_in_reach()
 	{
 		Zielony z = null;
 		Poziom(() => z = Zielony_(false));
@@ -357,7 +357,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J29_Waypoint_enemy_follows_the_chain_to_the_waypoint_nearest_the_hero()
+	public void Waypoint_enemy_follows_the_chain_to_the_waypoint_nearest_the_hero()
 	{
 		Waypoint_2[] w = new Waypoint_2[4];
 		Enemy_2 e = null;
@@ -389,7 +389,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J30_Walkers_turn_at_ledges_walls_and_triggers_and_keep_to_the_ground()
+	public void Walkers_turn_at_ledges_walls_and_triggers_and_keep_to_the_ground()
 	{
 		ZeroWaypointAi zero = null;
 		Ruch2d ruch = null;
@@ -429,7 +429,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J31_Watcher_sees_the_hero_in_its_view_and_the_eye_follows_the_hero()
+	public void Watcher_sees_the_hero_in_its_view_and_the_eye_follows_the_hero()
 	{
 		see s = null;
 		Poziom(() =>
@@ -451,7 +451,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J32_Decor_rotates_walks_splines_places_items_and_tweens_with_the_finish_sound()
+	public void Decor_rotates_walks_splines_places_items_and_tweens_with_the_finish_sound()
 	{
 		SplineWalker[] w = new SplineWalker[3];
 		Poziom(() =>
@@ -486,7 +486,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J33_Screen_never_sleeps_and_the_basket_sound_plays_only_with_a_clip()
+	public void Screen_never_sleeps_and_the_basket_sound_plays_only_with_a_clip()
 	{
 		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		Poziom(() => { Obiekt("Ekran").Dodaj<SCREEN_NO_SLEEP>(); Puls("Koszyk_bez").Dodaj<Sound_koszyk>(); });
@@ -498,7 +498,7 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void J34_Light_points_sort_by_angle()
+	public void Light_points_sort_by_angle()
 	{
 		List<VLSPoint> p = new List<VLSPoint> { new VLSPoint(Vector3.zero, 90), new VLSPoint(Vector3.one, -10), new VLSPoint(Vector3.up, 45) };
 		p.Sort();

@@ -1,4 +1,4 @@
-// J11-J21: the level of the example, played with the keys, taps and tilt a user gives.
+// The level of the example, played with the keys, taps and tilt a user gives.
 using UnityEngine;
 using Xunit;
 using static Gra;
@@ -16,7 +16,7 @@ public class LevelTests
 	static float Kat(Transform t) => Mathf.Atan2(t.position.y, t.position.x) * Mathf.Rad2Deg;
 
 	[Fact]
-	public void J11_Intro_hole_follows_the_hero_zooms_hides_and_the_HUD_fades_in()
+	public void Intro_hole_follows_the_hero_zooms_hides_and_the_HUD_fades_in()
 	{
 		Poziom();
 		Engine.Run(0.5f);
@@ -30,7 +30,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J12_Crystals_and_fruit_count_fly_to_their_baskets_pulse_and_sound()
+	public void Crystals_and_fruit_count_fly_to_their_baskets_pulse_and_sound()
 	{
 		Poziom();
 		Trzymaj_klawisz("d", 1.2f);
@@ -47,7 +47,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J13_Fuel_can_pulses_the_HUD_plays_its_sound_and_is_gone()
+	public void Fuel_can_pulses_the_HUD_plays_its_sound_and_is_gone()
 	{
 		Poziom();
 		Trzymaj_klawisz("d", 1.45f);
@@ -57,7 +57,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J14_Battery_opens_the_rocket_and_entering_it_ends_the_level_with_stars()
+	public void Battery_opens_the_rocket_and_entering_it_ends_the_level_with_stars()
 	{
 		Poziom();
 		Trzymaj_klawisz("d", 1.75f);
@@ -122,7 +122,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J15_End_of_level_buttons_Next_Restart_Menu_and_Zoom()
+	public void End_of_level_buttons_Next_Restart_Menu_and_Zoom()
 	{
 		Assert.Equal("Level1_2", Po_kliknieciu("Level1_1", "Button_Next"));
 		Assert.Equal("tryfull", Po_kliknieciu("Level1_15", "Button_Next"));
@@ -139,7 +139,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J16_Enemy_contact_TakeDmg_cooldown_End_trigger_death_and_game_over()
+	public void Enemy_contact_TakeDmg_cooldown_End_trigger_death_and_game_over()
 	{
 		Poziom();
 		Obiekt("Wrog", 0.9f, 5.5f, null, "Enemy").Dodaj<BoxCollider2D>();
@@ -180,7 +180,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J17_Keys_spin_the_planet_with_the_hero_speed_ramps_and_is_capped()
+	public void Keys_spin_the_planet_with_the_hero_speed_ramps_and_is_capped()
 	{
 		Poziom();
 		Trzymaj_klawisz("d", 0.5f);
@@ -221,7 +221,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J18_Jetpack_w_thrusts_shows_the_flame_and_the_speed_is_capped()
+	public void Jetpack_w_thrusts_shows_the_flame_and_the_speed_is_capped()
 	{
 		Poziom();
 		Input.SetKey("w", true);
@@ -255,7 +255,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J19_Gravity_pulls_the_hero_to_the_planet_that_captures_and_releases_him()
+	public void Gravity_pulls_the_hero_to_the_planet_that_captures_and_releases_him()
 	{
 		Poziom(() => Go("Astro").transform.position = new Vector3(0, 12, 0));
 		Planet_Ray_Distance p = Astro.GetComponent<Planet_Ray_Distance>();
@@ -284,7 +284,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J20_Camera_fits_the_planet_and_zoom_UIAnchorK_pins_a_corner_and_the_background_scrolls()
+	public void Camera_fits_the_planet_and_zoom_UIAnchorK_pins_a_corner_and_the_background_scrolls()
 	{
 		Poziom(() =>
 		{
@@ -307,7 +307,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J21_Teleport_freezes_moves_hero_and_camera_after_1s_in_tracks_mode_with_the_hole_and_no_bounce()
+	public void Teleport_freezes_moves_hero_and_camera_after_1s_in_tracks_mode_with_the_hole_and_no_bounce()
 	{
 		// The second time the hero has no tracks object and the partner no particle.
 		foreach (bool bez in new[] { false, true })

@@ -1,4 +1,4 @@
-// J1-J10: the menus, the world map and select, scene buttons and pause.
+// The menus, the world map and select, scene buttons and pause.
 using UnityEngine;
 using Xunit;
 using static Gra;
@@ -21,7 +21,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J1_Logo_fades_after_2s_then_the_menu_opens_and_after_Play_it_is_skipped()
+	public void Logo_fades_after_2s_then_the_menu_opens_and_after_Play_it_is_skipped()
 	{
 		Wczytaj("Menu", Menu);
 		Engine.Run(2.5f);
@@ -37,7 +37,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_Main_menu_Play_Back_panels_and_Quit_Yes()
+	public void Main_menu_Play_Back_panels_and_Quit_Yes()
 	{
 		Menu_bez_logo();
 		Klik("Button_Play");
@@ -59,7 +59,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_Help_opens_turns_pages_and_hides_after_the_reverse_tween()
+	public void Help_opens_turns_pages_and_hides_after_the_reverse_tween()
 	{
 		Menu_bez_logo();
 		Klik("Button_Help");
@@ -83,7 +83,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_Credits_open_and_close()
+	public void Credits_open_and_close()
 	{
 		Menu_bez_logo();
 		Klik("Button_Credits");
@@ -95,7 +95,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_Quit_dialog_No_closes_it_Yes_quits()
+	public void Quit_dialog_No_closes_it_Yes_quits()
 	{
 		Menu_bez_logo();
 		Klik("Button_Quit");
@@ -110,7 +110,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_Scene_buttons_load_their_scene_but_not_when_disabled_or_empty_and_Escape_goes_back()
+	public void Scene_buttons_load_their_scene_but_not_when_disabled_or_empty_and_Escape_goes_back()
 	{
 		Wczytaj("Przyciski", () =>
 		{
@@ -144,7 +144,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_World_map_unlocks_levels_shows_saved_stars_and_checks_15_levels_unpaid()
+	public void World_map_unlocks_levels_shows_saved_stars_and_checks_15_levels_unpaid()
 	{
 		Wczytaj("world1", Mapa);
 		PlayerPrefs.SetInt("Level1_2", 1);
@@ -162,7 +162,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J8_World_star_total_counts_this_worlds_stars()
+	public void World_star_total_counts_this_worlds_stars()
 	{
 		Wczytaj("world2", () => Obiekt("Score").Dodaj<World_score>(w => { w.Max_gwiazek = 45; w.gwiazdki_string = Obiekt("Label").Dodaj<UILabel>(); }));
 		PlayerPrefs.SetInt("Stars1_1", 3);
@@ -203,7 +203,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_World_select_opens_world_2_by_stars_and_world_3_when_its_label_reaches_0()
+	public void World_select_opens_world_2_by_stars_and_world_3_when_its_label_reaches_0()
 	{
 		foreach (int gwiazdki2 in new[] { 11, 12 })
 		{
@@ -225,7 +225,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J9_World_select_by_levels_counts_unlocked_level_flags()
+	public void World_select_by_levels_counts_unlocked_level_flags()
 	{
 		Unlock_World u = Wybor(false);
 		for (int l = 1; l <= 5; l++) PlayerPrefs.SetInt("Level1_" + l, 1);
@@ -237,7 +237,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J10_Pause_Escape_pauses_Unpause_resumes_Restart_reloads_Menu_goes_to_the_map()
+	public void Pause_Escape_pauses_Unpause_resumes_Restart_reloads_Menu_goes_to_the_map()
 	{
 		Poziom(() =>
 		{
