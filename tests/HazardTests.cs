@@ -393,7 +393,7 @@ public class HazardTests
 	{
 		ZeroWaypointAi zero = null;
 		Ruch2d ruch = null;
-		blaaa bl = null;
+		Ruch3d ruch3d = null;
 		Poziom(() =>
 		{
 			Obiekt("Polka", 30, -40).Dodaj<Collider>(c => c.size = new Vector3(6, 1, 1));
@@ -407,9 +407,9 @@ public class HazardTests
 			ruch = r.Dodaj<Ruch2d>();
 			Obiekt("Grunt", 90, -40, null, "Planet").Dodaj<Collider>(c => c.size = new Vector3(30, 1, 1));
 			Obiekt("Znacznik3D", 88, -39.5f).Dodaj<Collider>(c => c.isTrigger = true);
-			GameObject b = Obiekt("Bla", 90, -38.5f);
+			GameObject b = Obiekt("Ruch3d", 90, -38.5f);
 			b.Dodaj<Collider>();
-			bl = b.Dodaj<blaaa>(k => k.target = b);
+			ruch3d = b.Dodaj<Ruch3d>(k => k.target = b);
 		});
 		float min = 99, max = 0;
 		for (int i = 0; i < 480; i++)
@@ -423,9 +423,9 @@ public class HazardTests
 		Assert.True(ruch.Kierunek);
 		Assert.InRange(ruch.distance, 2.06f, 2.11f);
 		Assert.True(ruch.transform.position.x > 65);
-		Assert.True(bl.Kierunek);
-		Assert.InRange(bl.transform.position.y, -39.5f, -39.46f);
-		Assert.True(bl.transform.position.x > 92);
+		Assert.True(ruch3d.Kierunek);
+		Assert.InRange(ruch3d.transform.position.y, -39.5f, -39.46f);
+		Assert.True(ruch3d.transform.position.x > 92);
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class blaaa : MonoBehaviour {
+public class Ruch3d : MonoBehaviour {
 	
 	public GameObject target;
 	private float curDir;	
