@@ -15,7 +15,7 @@ public class Astro_m : MonoBehaviour {
 	public static GameObject Koszyk_K;
 	public static GameObject Koszyk_O;
 	public static GameObject UI_Gui;
-	public static int test;	// N kamery "Camera_swiat_N" w scenie
+	public static int swiat;	// N kamery "Camera_swiat_N" w scenie
 
 	void Awake () {
 		Astro_O = gameObject;
@@ -27,9 +27,9 @@ public class Astro_m : MonoBehaviour {
 		Koszyk_O = GameObject.Find("Koszyk_O");
 		UI_Gui = GameObject.Find("UI GUI");
 
-		for(int i = 1; i <= 3; i ++)
+		for(int i = 1; i <= LockLevel.worlds; i ++)
 		{
-			if(GameObject.Find("Camera_swiat_"+i) != null) test = i;
+			if(GameObject.Find("Camera_swiat_"+i) != null) swiat = i;
 		}
 	}
 }

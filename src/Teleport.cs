@@ -32,7 +32,7 @@ public class Teleport : MonoBehaviour {
 	private Tween myS;
 	private Vector3 Scale;
 
-	private int test;
+	private int swiat;
 
 	void Start () {
 		Astro = Astro_m.Astro_O;
@@ -40,10 +40,10 @@ public class Teleport : MonoBehaviour {
 		Latarka = Astro.GetComponent<Jetpack>().Latarka;
 		Oko = GameObject.Find("Dziura");
 		Gasienice = Astro.GetComponent<Jetpack>().Gasienice;
-		test = Astro_m.test;
+		swiat = Astro_m.swiat;
 
-		// test must be 1, 2 or 3; any other value leaves Camera null for Wait.
-		switch (test)
+		// swiat must be 1, 2 or 3; any other value leaves Camera null for Wait.
+		switch (swiat)
 		{
 		case 1:
 			Camera = GameObject.Find("Camera_swiat_1");
