@@ -12,7 +12,7 @@ public class Zielony : MonoBehaviour {
 	
 	//Deklaracja zmiennych podstawy Ai
 	private Vector3 Astro;
-	private GameObject A;
+	private GameObject Astro_O;
 	private Animator Enemy;	
 	private float speed;
 	public float predkosc;
@@ -51,7 +51,7 @@ public class Zielony : MonoBehaviour {
 	//Funckja wywo³ywane na samym pocz¹tku
 	void Start () {
 		myTransform = transform;		
-		A = Astro_m.Astro_O;		
+		Astro_O = Astro_m.Astro_O;		
 		Enemy = GetComponent<Animator>();
 		Flip = GetComponent<Puppet2D_GlobalControl>();
 		
@@ -162,7 +162,7 @@ public class Zielony : MonoBehaviour {
 		
 		}
 		//Gdzie znajduje siê Astro
-			Astro = A.transform.position;		
+			Astro = Astro_O.transform.position;		
 			//Koniec
 		
 			cNormal = myTransform.TransformDirection(-Vector2.up);
@@ -192,7 +192,7 @@ public class Zielony : MonoBehaviour {
 		{
 			
 			//Odleg³oœæ od Astro
-			raydistance = Vector2.Distance((Vector2)myTransform.position, Astro);
+			raydistance = Vector2.Distance(myTransform.position, Astro);
 			//Koniec
 
 			
