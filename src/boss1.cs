@@ -45,7 +45,6 @@ public class boss1 : MonoBehaviour {
 	public float timer;
 	public int wylosowany_atack;
 	private Vector3 Astro_x;
-	private float Astro_y;
 	public int Atack_count;
 	public int Atack_count_2;
 	private float Timer;
@@ -282,9 +281,8 @@ public class boss1 : MonoBehaviour {
 			Atack ();
 
 		}
-		Astro_y = mytransform.position.y;
 		// Keeps the boss's own y, so tracking is horizontal only.
-		Astro_x = new Vector3(Astro.transform.position.x,Astro_y,0);
+		Astro_x = new Vector3(Astro.transform.position.x,mytransform.position.y,0);
 
 		if (move) {
 			Move ();

@@ -46,7 +46,6 @@ private Quaternion rotation;
 	
 	void launchFireBall()
 	{
-		Vector2 rotacja = Astro.position - transform.position;
 		Rigidbody2D bulletInstance = Instantiate(pocisk, transform.position, rotation)as Rigidbody2D;
 		// The shot speed is fixed at 100 along the turret's -up axis.
 		bulletInstance.velocity = -transform.up * 100;
