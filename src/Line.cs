@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds two points set in the Inspector; the shown code has no reads of them.
+/// Holds two points set in the Inspector; no script reads them.
 /// </summary>
 public class Line : MonoBehaviour {
 
